@@ -86,7 +86,7 @@ public class Shop_Tests : Lobby_Test {
 		Assert.Equal(0, Data.Ability_Lv.Sum());
 		Assert.Equal(Hero.ULT_MAX, Hero.ULT_Stream);
 		Assert.True(Hero.ULT_BTN_ON[3].activeSelf);
-		Assert.Equal("60", PlayerPrefs.GetFloat("SKILL_CT_4").ToString());
+		Assert.Equal(60f, PlayerPrefs.GetFloat("SKILL_CT_4"));
 	}
 
 	[Fact]

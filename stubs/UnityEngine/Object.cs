@@ -206,10 +206,10 @@ namespace UnityEngine {
 		/// One frame in Unity's order: Awake on new components, Start, Update on active objects,
 		/// coroutines whose wait is over, timed Destroys, then a level load that was asked for.
 		/// </summary>
-		public static void Frame(float deltaTime = 1 / 30f) {
+		public static void Frame() {
 			frameCount++;
-			Time.deltaTime = deltaTime;
-			Time.time += deltaTime;
+			Time.deltaTime = 1 / 30f;
+			Time.time += Time.deltaTime;
 			List<Component> live = new List<Component>();
 			foreach (GameObject go in scene.ToArray()) {
 				if (go.activeSelf) live.AddRange(go.components);

@@ -71,7 +71,6 @@ namespace UnityEngine {
 	}
 
 	public static class Debug {
-		public static void Log(object message) { Console.WriteLine(message); }
 		public static void LogError(object message) { Console.WriteLine("[error] " + message); }
 	}
 
@@ -94,16 +93,9 @@ namespace UnityEngine {
 
 	public class AudioSource : Component {
 		public AudioClip clip;
-		public bool isPlaying;
 		public void PlayOneShot(AudioClip clip) { Console.WriteLine("[sound] " + clip.name); }
-		public void Play() {
-			isPlaying = true;
-			Console.WriteLine("[music] play " + (clip == null ? name : clip.name));
-		}
-		public void Stop() {
-			isPlaying = false;
-			Console.WriteLine("[music] stop");
-		}
+		public void Play() { Console.WriteLine("[music] play " + (clip == null ? name : clip.name)); }
+		public void Stop() { Console.WriteLine("[music] stop"); }
 	}
 
 	public class Animator : Component {
