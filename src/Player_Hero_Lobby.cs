@@ -675,7 +675,8 @@ public class Player_Hero_Lobby : MonoBehaviour {
 				// only once, which avoids redundant UI updates.
 				if (ULT_MAX [i] > ULT_Stream [i]) {
 					ULT_Stream [i] += 1;
-				} else {
+				}
+				if (ULT_MAX [i] <= ULT_Stream [i]) {
 					if (!Ult_On[i]) {
 						Ult_On[i] = true;
 						SetUI_Ult_btn ();
@@ -704,9 +705,9 @@ public class Player_Hero_Lobby : MonoBehaviour {
 
 		Send_Damage = DAMAGE;
 
-		// Random.Range(0,100) yields 0 to 99 and the test is >=, so a CRI_PERSENT of 0 still crits
-		// on a roll of 0, and 99 or more crits every shot.
-		if(CRI_PERSENT >= Rand_numb_Cri) {
+		// Random.Range(0,100) yields 0 to 99 and the test is >, so a CRI_PERSENT of 0 never crits,
+		// and 100 or more crits every shot.
+		if(CRI_PERSENT > Rand_numb_Cri) {
 			Critical_Bool = 1;
 			// Integer math truncates. For example, DAMAGE 200 with CRI_DAMAGE 50 gives 200 +
 			// 200*50/100 = 300.
@@ -749,9 +750,9 @@ public class Player_Hero_Lobby : MonoBehaviour {
 			h.transform.localScale = new Vector3(1.25f, 1.25f, 1f);
 		}
 
-		// Same inclusive 0 to 99 roll as crits. Power-up 0 forces the second bullet. It reuses
+		// Same 0 to 99 roll as crits. Power-up 0 forces the second bullet. It reuses
 		// this shot's damage and crit flag, with its own smaller vertical jitter.
-		if (DOUBLESHOT_PERSENT >= Rand_numb_Double || POWERUP_MODE [0]) {
+		if (DOUBLESHOT_PERSENT > Rand_numb_Double || POWERUP_MODE [0]) {
 			Vector3 EffectAddPos1 = new Vector3 (Random.Range (-0.2f, 0.2f), Random.Range (-0.2f, 0.2f), 0);
 
 			if (Critical_Bool == 0) {
