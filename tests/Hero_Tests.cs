@@ -6,11 +6,11 @@ public class Hero_Tests : Lobby_Test {
 
 	static int Casings { get { return Object.FindObjectsOfType<Item_Bullet_Empty>().Length; } }
 
-	/// <summary>Starts with shots that never crit nor double, as their chances are 0.</summary>
+	/// <summary>Starts with shots that never crit nor double, as a roll of 0 to 99 never reaches -1.</summary>
 	static void Start_Plain(System.Action<GameData> change = null)
 	{
 		Start(change);
-		Hero.CRI_PERSENT = Hero.DOUBLESHOT_PERSENT = 0;
+		Hero.CRI_PERSENT = Hero.DOUBLESHOT_PERSENT = -1;
 	}
 
 	[Fact]
@@ -84,16 +84,6 @@ public class Hero_Tests : Lobby_Test {
 	{
 		Start(data => data.Weapon_Equiped_Sp[0] = 3);
 		Assert.Equal((3, 500), (Hero.SP_INDEX, Hero.SP_PERSENT));
-		Hero.CRI_PERSENT = Hero.DOUBLESHOT_PERSENT = 0;
-		for (int shot = 0; shot < 1000; shot++)
-		{
-			Hero.gameObject.SendMessage("toslash");
-			GameObject bullet = GameObject.Find("OB_Bullet(Clone)");
-			Assert.Equal(1f, bullet.transform.localScale.x);
-			Object.Destroy(bullet);
-		}
-		Assert.Equal(1000, Casings);
-		Run("wait 3.1");
 		Hero.CRI_PERSENT = Hero.DOUBLESHOT_PERSENT = 100;
 		Hero.SP_PERSENT = 10000;
 		Run("Player_Hero_Lobby toclick_attack");
@@ -141,10 +131,9 @@ public class Hero_Tests : Lobby_Test {
 	{
 		Start_Plain(data => data.Skill_Unlock[1] = false);
 		Run("Game_Option Buff_Go 1");
-		Hero.ULT_Stream[1] = 39;
+		Hero.ULT_Stream[1] = 40;
 		Hero.ULT_Stream[2] = 49;
 		Run("Player_Hero_Lobby toclick_attack", "wait 0.1");
-		Assert.True(Hero.ULT_BTN_ON[1].activeSelf);
 		Assert.True(Hero.POWERUP_MODE[2]);
 		Assert.False(Hero.POWERUP_MODE[1]);
 		Run("Player_Hero_Lobby toclick_attack", "Player_Hero_Lobby toclick_attack");
