@@ -84,8 +84,8 @@ public class Game_Option : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
 		instance = this;
-		// -1 is Unity's SleepTimeout.NeverSleep, so the screen stays on while this screen exists.
-		Screen.sleepTimeout = -1;
+		// The screen stays on while this screen exists.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		Start_DroneTime();
 	}
 

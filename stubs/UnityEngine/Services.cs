@@ -52,6 +52,10 @@ namespace UnityEngine {
 		public static int sleepTimeout;
 	}
 
+	public static class SleepTimeout {
+		public const int NeverSleep = -1;
+	}
+
 	public static class Application {
 		public static string version = "1.0";
 		/// <summary>The level is loaded at the end of the frame, when Engine.LoadScene builds it.</summary>
