@@ -690,7 +690,7 @@ public class Player_Hero_Lobby : MonoBehaviour {
 	public void SetBar() {
 		for (int i = 0; i < 4; i++) {
 			// ULT_MAX must be nonzero for this ratio to be a valid bar value.
-			ULT_X_SIZE [i] = (float)ULT_Stream[i]/(float)ULT_MAX[i];
+			ULT_X_SIZE [i] = ULT_Stream[i]/ULT_MAX[i];
 			ULT_UI_Bar [i].value = ULT_X_SIZE [i];
 		}
 
