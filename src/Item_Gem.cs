@@ -16,7 +16,7 @@ public class Item_Gem : MonoBehaviour {
 
 		if (AUTO_GET)
 		{
-			StartCoroutine("WaitGetGold");	
+			StartCoroutine("WaitGetGem");	
 		}
 
 		// An uncollected gem is destroyed after 60 seconds; the 3 second auto collect fires first
@@ -30,7 +30,7 @@ public class Item_Gem : MonoBehaviour {
 		GETGEM = gem_int;
 	}
 
-	IEnumerator WaitGetGold()
+	IEnumerator WaitGetGem()
 	{
 		yield return new WaitForSeconds(3);
 		GetItem();
